@@ -144,6 +144,7 @@ namespace _1099BImporter
 			// context, so an earlier value reappears.
 			transactionTextBox.Enabled = gainskeeperCheckBox.Checked;
 			transactionTextBox.Text = (_context.TransactionTypeIndex == -1) ? "" : _context.TransactionTypeIndex.ToString();
+			_context.IsGainsKeeper = gainskeeperCheckBox.Checked;
 
 			if (gainskeeperCheckBox.Checked)
 			{

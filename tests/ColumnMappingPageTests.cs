@@ -115,5 +115,27 @@ namespace _1099BImporter.Tests
 			Assert.True(Type("quantityTextBox", ""));
 			Assert.Equal(-1, _context.QtyIndex);
 		}
+
+		[Fact]
+		public void OpenCloseCheckboxRelabelsDatesAndSetsIsGainsKeeper()
+		{
+			Select("Common Mapping 1");
+			Select("Custom");
+			CheckBox checkBox = Find<CheckBox>("gainskeeperCheckBox");
+
+			checkBox.Checked = true;
+
+			AssertDateLabels("Date Open Column:", "Date Closed Column:");
+			AssertBox("transactionTextBox", "", true);
+			Assert.True(_context.IsGainsKeeper);
+			Assert.True(Type("transactionTextBox", "9"));
+			Assert.Equal(9, _context.TransactionTypeIndex);
+
+			checkBox.Checked = false;
+
+			AssertDateLabels("Date Bought Column:", "Date Sold Column:");
+			Assert.False(Find<TextBox>("transactionTextBox").Enabled);
+			Assert.False(_context.IsGainsKeeper);
+		}
 	}
 }
