@@ -28,7 +28,8 @@ namespace _1099BImporter
 
 		private void ColumnMappingPage_SetActive(object sender, CancelEventArgs e)
 		{
-			SetWizardButtons(Wizard.UI.WizardButtons.Back);
+			// A mapping chosen on an earlier visit keeps Next enabled.
+			SetWizardButtons(comboBox1.SelectedIndex == -1 ? Wizard.UI.WizardButtons.Back : Wizard.UI.WizardButtons.Back | Wizard.UI.WizardButtons.Next);
 
 			// The page can be activated more than once, and this check keeps the presets from
 			// being added again. Their order must match the case numbers in

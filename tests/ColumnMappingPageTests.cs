@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Wizard.UI;
 using Xunit;
@@ -91,6 +92,12 @@ namespace _1099BImporter.Tests
 			AssertBox("transactionTextBox", "", false);
 			Assert.False(Find<CheckBox>("gainskeeperCheckBox").Checked);
 			AssertDateLabels("Date Bought Column:", "Date Sold Column:");
+
+			// The wizard raises SetActive again when the user comes back to the page.
+			typeof(InternalWizardPage).GetMethod("RaiseSetActive", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_page, null);
+
+			Assert.Equal(4, Find<ComboBox>("comboBox1").Items.Count);
+			Assert.True(Find<Button>("nextButton").Enabled);
 		}
 
 		[Fact]
