@@ -125,7 +125,7 @@ namespace _1099BImporter
 			gainskeeperCheckBox.Enabled = enableTextViews;
 
 			// Setting Checked here raises CheckedChanged when the value changes. That handler
-			// enables the transaction box without checking enableTextViews, so line 116 must run
+			// enables the transaction box without checking enableTextViews, so the next line must run
 			// after it to keep the box disabled for presets.
 			gainskeeperCheckBox.Checked = _context.IsGainsKeeper;
 			transactionTextBox.Enabled = gainskeeperCheckBox.Checked && enableTextViews;
